@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class IspredText : MonoBehaviour {
+
+
+	void Start () {
+		GetComponent<Renderer>().sortingLayerName = "TextMeni";
+	}
+	
+
+}

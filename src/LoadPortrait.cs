@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LoadPortrait : MonoBehaviour 
+{
+
+	void Awake()
+	{
+		Screen.orientation=ScreenOrientation.LandscapeLeft;
+	}
+}

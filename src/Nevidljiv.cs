@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Nevidljiv : MonoBehaviour {
+	
+    void OnBecameInvisible()
+    {
+        transform.parent.SendMessage("DeteNevidljivo");
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class OnDis : MonoBehaviour {
+	void OnDisable() {
+		transform.GetChild (0).gameObject.SetActive (true);
+	}
+}
