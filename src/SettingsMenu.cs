@@ -14,7 +14,7 @@ public class SettingsMenu : MonoBehaviour {
 	int BrojJezik=0, Sta=0;
 	bool kliknuto, pushteno;
 	float vremezaklik, PocetnaMisX, PocetnaSliderChild;
-	public string[] Imena = new string[]{"English", "Français", "Español", "Pусский", "Deutsch", "Português", "العربية", "Nederlands", "Srpski", "Hrvatski", "Melayu", "Türk", "Italiano", "Indonesia", "Việt", "Eλληνικά", "Danske", "ภาษาไทย"};
+	public string[] Imena = new string[]{"English", "Français", "Español", "Pусский", "Deutsch", "Português", "العربية", "Nederlands", "Srpski", "Hrvatski", "Melayu", "Türk", "Italiano", "Indonesia", "Việt", "Eλληνικά", "Danske", "ภาษาไทย", "Polski"};
 	string[] ImenaLok = new string[]{"Engleski", "Francuski", "Spanski", "Ruski", "Nemacki", "Portugalski", "Arapski", "Holandski", "Srpski", "Hrvatski", "Malezijski", "Turski", "Italijanski", "Indonezanski", "Vietnamski", "Grcki", "Danski", "Tajlandski", "Poljski"};
 	string rez = string.Empty;
 	GameObject SliderPravi;
