@@ -94,4 +94,77 @@ public class JezikTests : Scena
 			Labela(jz, p.Tekstovi[0], I(jz, 0));
 		}
 	}
+
+	static void Mini<S>(string jz, string fajl, params int[] cvorovi) where S : MonoBehaviour, new()
+	{
+		TextMesh[] t = cvorovi.Select(i => L("M" + i)).ToArray();
+		Player.Build(() => { dynamic s = Napravi<S>(typeof(S).Name); Fontovi(s); s.Tekstovi = t; });
+		for (int i = 0; i < t.Length; i++) Labela(jz, t[i], C("Lokalizacija/" + jz + fajl, cvorovi[i]));
+	}
+
+	[Fact]
+	public void J44_MiniGameLabels()
+	{
+		foreach (string jz in new[] { "Engleski", "Tajlandski", "Arapski" })
+		{
+			PlayerPrefs.SetString("jezik", jz);
+			XMLParser.jezik = jz;
+			Mini<XMLFood>(jz, "Interfejs", 39, 35, 36, 37, 54);
+			Mini<XMLHop>(jz, "Interfejs", 39, 35, 36, 37, 55);
+			Mini<XMLGravity>(jz, "Interfejs", 39, 35, 36, 37, 60);
+			Mini<XMLMini>(jz, "Interfejs", 39, 35, 36, 37, 53);
+			Mini<XMLWatchOut>(jz, "Interfejs", 39, 35, 36, 37, 57, 58, 59, 54);
+			Mini<IksOksXML>(jz, "", 103, 104, 105, 106, 107, 107, 108, 108, 109);
+			TextMesh m = L("Mic");
+			Player.Build(() => { XMLMic x = Napravi<XMLMic>("XMLMic"); Fontovi(x); x.TextMic = m; });
+			Player.Frame();
+			Labela(jz, m, C("Lokalizacija/" + jz, 78));
+		}
+		Assert.Empty(Player.Exceptions);
+	}
+
+	[Fact]
+	public void J16_SettingsLanguage()
+	{
+		MikrofonTests.Zvuci();
+		XMLParser p = Parser("Engleski");
+		Camera hud = Kamera("Hud", false);
+		SettingsMenu s = null;
+		Player.Build(() =>
+		{
+			s = Napravi<SettingsMenu>("Settings");
+			s.HudCamera = hud;
+			s.JezikSkripta = p;
+			s.ImeJezika = L("Ime");
+			s.IkoniceJezici = p.Tekstovi.Take(19).Select(t => Napravi<Transform>("Ikonica", s.transform).gameObject).ToArray();
+			foreach (string n in new[] { "ZelenoChild", "CrvenoChild", "SliderChild", "ZelenoViolence", "CrvenoViolence", "SliderViolence" })
+				typeof(SettingsMenu).GetField(n).SetValue(s, Napravi<Transform>(n).gameObject);
+			Dugme("JezikDugme", 0, 0);
+		});
+		Assert.Equal("English", s.ImeJezika.text);
+		HashSet<string> jezici = new HashSet<string>();
+		for (int i = 1; i <= 19; i++)
+		{
+			Klik(hud, Vector3.zero);
+			string jz = PlayerPrefs.GetString("jezik");
+			jezici.Add(jz);
+			Assert.Equal(new[] { i % 19 }, Enumerable.Range(0, 19).Where(k => s.IkoniceJezici[k].activeSelf));
+			// al-arabiyya: alef isolated, lam initial, ain medial, reh final, beh initial, yeh medial, teh marbuta final
+			Assert.Equal(i == 6 ? "\uFE94\uFEF4\uFE91\uFEAE\uFECC\uFEDF\uFE8D" : s.Imena[i % 19], s.ImeJezika.text);
+			Labela(jz, p.Tekstovi[0], I(jz, 0));
+		}
+		Assert.Equal(19, jezici.Count);
+		Assert.Equal("Engleski", PlayerPrefs.GetString("jezik"));
+		Assert.Empty(Player.Exceptions);
+	}
+
+	[Fact]
+	public void J28_ResumeNotification()
+	{
+		Parser("Grcki");
+		Napravi<Komunikacija>("Komunikacija");
+		Player.Pause(true);
+		Player.Pause(false);
+		Assert.True(Notifikacija("Grcki"));
+	}
 }

@@ -44,7 +44,7 @@ public class MikrofonTests : Scena
 		Assert.InRange(izvor.clip.length, 0.9f, 1.2f);
 		Player.Frames(10);
 		Assert.True(a.GetFloat("PricanjeFloat") > 0);
-		Assert.True(Player.RunUntil(() => !sl.activeSelf, 1f));
+		Assert.True(Player.RunUntil(() => !sl.activeSelf, 0.5f));
 		Assert.Equal(0f, a.GetFloat("PricanjeFloat"));
 		// KontrolaSvinje brings listening back; silence: boredom on the third time only.
 		for (int r = 1; r <= 3; r++)
