@@ -19,7 +19,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			Uri uri = new Uri(url);
-			if (uri.IsFile) { zadatak = Task.Run(() => File.ReadAllBytes(uri.LocalPath)); return; }
+			if (uri.IsFile) { string put = Uri.UnescapeDataString(url.Substring(7)); zadatak = Task.Run(() => File.ReadAllBytes(put)); return; }
 			if (Hosts.TryGetValue(uri.Host, out string zamena))
 				uri = new Uri(uri.Scheme + "://" + zamena + uri.PathAndQuery);
 			zadatak = klijent.GetByteArrayAsync(uri);
