@@ -31,13 +31,18 @@ public class SitniceTests : Scena
 		Application.LoadLevel(3);
 		Player.Frame();
 		XMLParser.jezik = "Srpski";
-		Player.Key(KeyCode.A);
-		Player.Key(KeyCode.S);
+		Screen.ShortSide = 72;
+		Screen.LongSide = 128;
+		try
+		{
+			Player.Key(KeyCode.A);
+			Player.Key(KeyCode.S);
+		}
+		finally { Screen.ShortSide = 720; Screen.LongSide = 1280; }
 		string f = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
 		Assert.Matches(@"/\d+:\d\d:\d\d.*Srpski\.png$", f);
-		Texture2D t = new Texture2D(1, 1);
-		t.LoadImage(File.ReadAllBytes(f));
-		Assert.Equal((2160, 3840), (t.width, t.height));
+		byte[] b = File.ReadAllBytes(f);
+		Assert.Equal((216, 384), (b[18] << 8 | b[19], b[22] << 8 | b[23]));
 	}
 
 	[Fact]
