@@ -224,7 +224,7 @@ public class SitniceTests : Scena
 		Assert.False(Ziv(u));
 		Assert.Equal(100, zp.maxParticles);
 		Player.Run(0.06f);
-		Assert.InRange(zp.maxParticles, 91, 97);
+		Assert.Equal(94, zp.maxParticles);
 		Player.Run(0.26f);
 		Assert.Equal(1, gr.Grebovi.Count(x => x.activeSelf));
 		Assert.Empty(b.Poruke);
