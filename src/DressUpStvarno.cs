@@ -402,8 +402,8 @@ public class DressUpStvarno : MonoBehaviour {
 				string rez2=RaycastFunct(Input.mousePosition);
 				if(rez==rez2){
 					Debug.Log(rez);
-					// The part buttons step forward and refresh the pick button whatever part is
-					// selected. The arrows instead act on the selected part.
+					// A part button selects its part on the first press and steps it forward on
+					// later ones, then refreshes the pick button. The arrows act on the selected part.
 					if(rez2=="xDressDugme"){
 						
 						StandardniEkran.SetActive(true);
@@ -413,21 +413,21 @@ public class DressUpStvarno : MonoBehaviour {
 						if(TrenutnoSelektovan==0){
 							PromeniKape();
 						}else{
-							PromeniKape();
+							Selektuj(0);
 						}
 						ProveriDeo();
 					}else if(rez2=="NaocareDugme"){
 						if(TrenutnoSelektovan==1){
 							PromeniNaocare();
 						}else{
-							PromeniNaocare();
+							Selektuj(1);
 						}
 						ProveriDeo();
 					}else if(rez2=="SkinDugme"){
 						if(TrenutnoSelektovan==2){
 							PromeniOdelo();
 						}else{
-							PromeniOdelo();
+							Selektuj(2);
 						}
 						ProveriDeo();
 					}else if(rez2=="PozadineDugme"){

@@ -38,7 +38,7 @@ public class KontrolaColor : MonoBehaviour {
             Application.LoadLevel(Application.loadedLevel);
         }
 
-        if (Input.GetMouseButtonUp(0))
+        if (Input.GetMouseButtonDown(0))
         {
             rez = RaycastFunct(Input.mousePosition);
         }

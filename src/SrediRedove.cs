@@ -12,6 +12,11 @@ public class SrediRedove : MonoBehaviour
 
 	}
 
+	public void PrviPut()
+	{
+		Sredi(PrethodniBroj);
+	}
+
 	public void PomeriSeGore()
 	{
 		transform.position=new Vector3(transform.position.x,transform.position.y+36,transform.position.z);

@@ -137,7 +137,7 @@ public class TutorijalScript : MonoBehaviour {
 					Debug.Log(pom1);
 					Application.LoadLevel(2);
 				}
-				else if(pom1 == "Glava")
+				else if(pom1 == "Glava" && stanje == 3)
 				{
 					StartCoroutine("Ispunio3");
 				}
