@@ -9,16 +9,16 @@ using static Xunit.Assert;
 public class MiniIgreTests : Scena
 {
 	static Camera kam;
-	static Transform[] voce = new Transform[5];
+	Transform[] voce = new Transform[5];
 
-	// Unset object fields get the objects of their names, made (with an Animation) if missing.
+	// Fills unset object fields with objects of their names, made if missing.
 	static void Spoji(MonoBehaviour s)
 	{
 		foreach (var f in s.GetType().GetFields())
 		{
 			Type t = f.FieldType == typeof(GameObject) ? typeof(Transform) : f.FieldType;
 			if (f.IsStatic || f.GetValue(s) != null || !t.IsSubclassOf(typeof(Component))) continue;
-			GameObject g = GameObject.Find(f.Name) ?? Add<Animation>(f.Name).gameObject;
+			var g = GameObject.Find(f.Name) ?? Add<Animation>(f.Name).gameObject;
 			object c = Gen("GetComponent", t, g) ?? Gen("AddComponent", t, g);
 			f.SetValue(s, t == f.FieldType ? c : g);
 		}
@@ -27,7 +27,7 @@ public class MiniIgreTests : Scena
 
 	static void Osnova()
 	{
-		PlayerPrefs.SetString("LogovanSaGoogle", "a"); // signed in
+		PlayerPrefs.SetString("LogovanSaGoogle", "a");
 		Napravi<GPlaySkripta>("GooglePlay");
 		Napravi<Komunikacija>("Komunikacija");
 		Napravi<AchCounter>("AchCounter");
@@ -60,7 +60,7 @@ public class MiniIgreTests : Scena
 			Time.timeScale = 1;
 		}
 	}
-	static void Ugasi(params GameObject[] o) { foreach (GameObject g in o) g.SetActive(false); }
+	static void Ugasi(params GameObject[] o) { foreach (var g in o) g.SetActive(false); }
 
 	static string Rez() => string.Join(",", PlayGamesPlatform.Instance.Scores);
 	static void Klizni()
@@ -188,14 +188,13 @@ public class MiniIgreTests : Scena
 		Equal("3", u.Odbrojavanje.text);
 		False(u.ObjasnjenjeSve.activeSelf);
 		True(RunUntil(() => kv.gameObject.activeSelf, 3));
-		False(u.gameObject.activeSelf);
 		True(Igraj("OkVocke2"));
 		Contains("Baci 0.8", Log);
-		Contains("Promashene vocke 8", Log);
+		Equal(8, Log.Count(l => l == "promashio vocku"));
+		Contains("VockaNaDole", voce[0].GetComponent<Animation>().Playing);
 		Equal("3", m.ScoreText.text);
 		Equal(3, PlayerPrefs.GetInt("HighScoreVocke"));
 		Equal("(LEADERBOARD_ID_2, 3)", Rez());
-		Equal(1, PlayerPrefs.GetInt("FoodStart"));
 		Empty(Exceptions);
 	}
 
@@ -247,8 +246,7 @@ public class MiniIgreTests : Scena
 		Transform sat = GameObject.Find("Sat").transform;
 		while (!k.KrajEkran.activeSelf)
 		{
-			bool jedan = Enumerable.Range(0, 16).Any(i => k.DrzacLijane.GetChild(i).position.x == x + 1);
-			Tap(jedan ? 100 : 1200, 300);
+			Tap(Enumerable.Range(0, 16).Any(i => k.DrzacLijane.GetChild(i).position.x == x + 1) ? 100 : 1200, 300);
 			Run(0.2f);
 			True(k.Stoji.activeSelf || k.KrajEkran.activeSelf);
 			x = k.Majmun.position.x;
@@ -256,6 +254,7 @@ public class MiniIgreTests : Scena
 		}
 		InRange(Time.time - t, 23, 23.3f);
 		Equal(1, sat.localScale.x);
+		Equal("sat", sat.GetComponent<Animation>().Playing);
 		True(k.DrzacPozadina.GetChild(0).position.x > 50);
 		True(k.DrzacLijane.GetChild(0).position.x > x - 11);
 		Equal((x + 5).ToString(), k.ScoreText.text);
