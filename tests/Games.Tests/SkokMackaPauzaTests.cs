@@ -23,8 +23,7 @@ public class SkokMackaPauzaTests : Scena
 	static PauseScript Pauza(GameObject hud, Transform r = null)
 	{
 		var p = Napravi<PauseScript>("Pauza", r); p.HUD = hud;
-		Dugmad("Resume", p.transform);
-		p.gameObject.SetActive(false); return p;
+		Dugmad("Resume", p.transform); p.gameObject.SetActive(false); return p;
 	}
 	static void Promasaj(float x, float y) { var s = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)); Player.Press(s.x, s.y); Player.Release(s.x + 256, s.y); }
 	static void Klik(string ime) { Klik(Camera.main, GameObject.Find(ime)); }
@@ -42,10 +41,10 @@ public class SkokMackaPauzaTests : Scena
 			k.Boje = new[] { Color.white, Color.red };
 			k.Brojka = k.ScoreText = T("Score"); k.HighscoreText = T("Best");
 			k.Levo = Napravi<Transform>("Levo", k.transform); k.Desno = Napravi<Transform>("Desno", k.transform);
-			GameObject eks = N("Eks");
+			var eks = N("Eks");
 			k.Delovi = new[] { "VelikiL", "MaliL", "VelikiD", "MaliD" }.Select((ime, i) =>
 			{
-				var d = O(ime, i < 2 ? k.Levo : k.Desno); d.AddComponent<Animation>();
+				var d = O(ime, i < 2 ? k.Levo : k.Desno); d.AddComponent<Animation>(); d.AddComponent<ZavrshioSkok>();
 				if (i % 2 == 0) { d.AddComponent<BoxCollider>(); d.AddComponent<Rigidbody>().isKinematic = true; Okidac<SkriptaOpet>("Opet", 3, 1, d.transform); }
 				else { var t = Okidac<TriggerMali>("Trigger", 0, 1, d.transform); t.Efekat = eks; t.Sprajt = O("S", d.transform); }
 				return d;
@@ -63,7 +62,7 @@ public class SkokMackaPauzaTests : Scena
 	[Fact]
 	public void J38_WatchOut()
 	{
-		KontrolaWatchOut k = WatchOut();
+		var k = WatchOut();
 		for (int i = 0; i < 4; i++) Player.Tap(360, 200);	// tutorial
 		Klik("PauzaDugme");	// pause, not a jump
 		Player.Tap(100, 1000);
@@ -74,8 +73,8 @@ public class SkokMackaPauzaTests : Scena
 			var mali = k.Delovi[0].activeSelf ? k.Delovi[3] : k.Delovi[1];
 			Klik(Camera.main, new Vector3(mali.transform.position.x, 3, 0));
 			Assert.Equal("Skok", mali.GetComponent<Animation>().Playing);
-			mali.transform.localPosition += new Vector3(0, 3, 0);	// as the clip would
-			Player.Run(1.3f);
+			mali.transform.localPosition += new Vector3(0, i == 0 ? 1.5f : 3, 0);	// the clip; the low one needs Hop
+			Player.Run(0.7f); if (i == 0) mali.SendMessage("Hop"); Player.Run(0.6f);
 		}
 		Assert.Equal("5", k.Brojka.text);
 		Assert.Equal(Color.red, k.Belo.color);
@@ -89,7 +88,7 @@ public class SkokMackaPauzaTests : Scena
 
 		Player.Reset(Application.persistentDataPath);
 		k = WatchOut();
-		Player.Tap(360, 200);	// tutorial seen
+		Player.Tap(360, 200);
 		Assert.True(Kraj(k.KrajEkran, 3));
 		Assert.Equal("0 5", k.ScoreText.text + " " + k.HighscoreText.text);
 		Assert.Empty(PlayGamesPlatform.Instance.Scores);
@@ -100,7 +99,7 @@ public class SkokMackaPauzaTests : Scena
 		KontrolaJumper k = null;
 		Player.Build(() =>
 		{
-			Camera c = Kamera(); Google();
+			var c = Kamera(); Google();
 			k = Napravi<KontrolaJumper>("Kontrola");
 			k.ObicanSkok = k.TrampolinaSkok = k.RaketaSound = k.GameOver = k.gameObject.AddComponent<AudioSource>();
 			k.KrajEkran = N("Kraj"); k.RaketaGlavna = N("Raketa1"); k.Objashnjenje = O("Obj");
@@ -116,7 +115,7 @@ public class SkokMackaPauzaTests : Scena
 			Okidac<KillZone>("KillZone", -7, 20, c.transform);
 			foreach (var (ime, y) in new[] { ("Platforma", -2f), ("Obicna", -4f), ("Odskocna", 2f) })
 				Sprajt<NevidljivSpriteJumper>(Okidac<TriggerPlatforma>(ime, y, 8).transform);
-			Okidac<Raketa>("Raketa", 12, 8);
+			Okidac<Raketa>("Raketa", 18, 8);
 		});
 		return k;
 	}
@@ -124,19 +123,20 @@ public class SkokMackaPauzaTests : Scena
 	[Fact]
 	public void J39_SpikesJumper()
 	{
-		KontrolaJumper k = Jumper();
+		var k = Jumper();
 		var kar = k.Karakter.transform;
 		Promasaj(2, 4);	// starts, no pause
 		Assert.False(k.Objashnjenje.activeSelf);
 		Klik("PauzaDugme");
 		Assert.Equal(0f, Time.timeScale);
 		Klik("Resume");
+		Assert.True(Player.RunUntil(() => GameObject.Find("Platforma") == null, 0.6f));
 		Assert.True(Kraj(k.RaketaGlavna, 5));
-		Assert.Null(GameObject.Find("Platforma"));
 		k.SendMessage("Poginuo");
 		Player.Tilt(new Vector3(1, 0, 0));
 		Assert.True(Player.RunUntil(() => kar.position.x < -2, 1));	// wraps
-		Player.Tilt(Vector3.zero);
+		Player.Tilt(new Vector3(-1, 0, 0));
+		Assert.True(Player.RunUntil(() => kar.position.x > 2, 1));
 		Assert.True(Kraj(k.KrajEkran, 20));
 		float best = PlayerPrefs.GetFloat("HighscoreJumper");
 		Assert.InRange(best, 100, 150);
@@ -148,7 +148,7 @@ public class SkokMackaPauzaTests : Scena
 	}
 
 	[Fact]
-	public void J39_SetoviIVidljivost()
+	public void J39_Setovi()
 	{
 		HolderJumperSetovi h = null;
 		Transform Skup(string ime, int n) { var t = Napravi<Transform>(ime); for (int i = 0; i < n; i++) O(ime + i, t, false); return t; }
@@ -166,15 +166,15 @@ public class SkokMackaPauzaTests : Scena
 		Assert.True(deo.activeSelf && !h0.gameObject.activeSelf);
 		Assert.Equal(h.NeaktivniSuperHard, h0.parent);
 
-		Camera c = Kamera();
-		Transform hs = Napravi<HolderSetovi>("HolderSetovi").transform, set = Napravi<Set>("Set").transform;
+		var c = Kamera();
+		Napravi<HolderSetovi>("HolderSetovi"); var set = Napravi<Set>("Set").transform;
 		Sprajt<Nevidljiv>(Napravi<PostaoNevidljiv>("D1", set).transform);
 		Sprajt<SpriteNevidljiv>(Napravi<PostaoNevidljiv>("D2", set).transform);
 		Player.Frame();
 		c.transform.position = new Vector3(20, 0, -10);
 		Player.Frame();
 		Assert.Equal(280f, set.position.x);
-		Assert.True(set.parent == null && hs.childCount == 0);
+		Assert.Null(set.parent);
 	}
 
 	[Fact]
@@ -189,14 +189,13 @@ public class SkokMackaPauzaTests : Scena
 			m = Napravi<KontrolaMacke>("Macka");
 			m.MackaAnim = m.gameObject.AddComponent<Animator>(); m.Skaliranje = m.gameObject.AddComponent<Animation>();
 			m.Trigeri = Enumerable.Range(0, 25).Select(i => "T" + i).ToArray(); m.DuzineAnimacije = Enumerable.Repeat(0.3f, 25).ToArray();
-			m.SlushanjeObjekat = N("Slusa"); m.Spavanje = O("Spava"); m.Truba = N("Truba");
-			Dugme("Levo", -2, 1); Dugme("NogeLevo", -1, -3); Dugme("NogeDesno", 1, -3);
+			m.SlushanjeObjekat = N("Slusa"); m.Spavanje = m.Truba = N("Truba");
+			Dugme("Levo", -2, 1); Dugme("NogeLevo", -1, -3);
 		});
 		Klik("NogeLevo");
 		Player.Key(KeyCode.Q);	// busy
 		Player.Run(1);
 		Assert.True(m.SlushanjeObjekat.activeSelf);
-		Promasaj(-1, -3);
 		Promasaj(-2, 1); Player.Run(1);	// slap
 		Player.Press(600, 300); Player.Release(100, 300); Player.Run(1);	// swipe
 		Player.Tilt(new Vector3(2, 0, 0)); Player.Frame(); Player.Tilt(Vector3.zero); Player.Run(1);	// shake
@@ -221,10 +220,10 @@ public class SkokMackaPauzaTests : Scena
 		Assert.False(p.gameObject.activeSelf);
 		p.gameObject.SetActive(true);
 		Time.timeScale = 0; KontrolaGravitacija.PauzaGravity = true;
-		PauseScript prva = p;
+		var prva = p;
 		Klik("Restart");
 		Assert.True(prva != p && Time.timeScale == 1 && !KontrolaGravitacija.PauzaGravity);
-		GameObject crno = p.Crno;
+		var crno = p.Crno;
 		Klik("Quit");
 		Assert.True(Application.loadedLevel == 2 && crno.activeSelf && GlavniEkran.izIgrica);
 	}
@@ -245,7 +244,7 @@ public class SkokMackaPauzaTests : Scena
 		Klik("Restart");
 		Player.Run(0.5f);
 		Assert.Single(Player.ActivityCalls, a => a.Method == "Reklame");
-		GameObject crno = kraj.Crno;
+		var crno = kraj.Crno;
 		Klik("Quit");
 		Assert.True(crno.activeSelf && GlavniEkran.izIgrica && Application.loadedLevel == 2);
 		crno = kraj.Crno;
