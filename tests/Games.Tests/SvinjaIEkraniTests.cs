@@ -125,6 +125,7 @@ public class SvinjaIEkraniTests : Scena
 			O.Oko1.gameObject.SetActive(false); O.Oko2.gameObject.SetActive(false);
 		});
 	}
+
 	[Fact]
 	public void J12_PigTouch()
 	{
@@ -154,6 +155,7 @@ public class SvinjaIEkraniTests : Scena
 		Potez(V(4.5f, 4), V(4.5f, 0));
 		Equal("ScaleDown", S.Skaliranje.Playing);
 	}
+
 	[Fact]
 	public void J13_Feeding()
 	{
@@ -183,6 +185,7 @@ public class SvinjaIEkraniTests : Scena
 		Player.Run(2.7f);
 		True(!S.efekatPapricica.activeSelf && S.SvinjaMat.color.g > .8f);
 	}
+
 	[Fact]
 	public void J15_EyesFollowTouch()
 	{
@@ -197,6 +200,7 @@ public class SvinjaIEkraniTests : Scena
 		Mis(P("Stomak"), 0);
 		False(O.Oko1.gameObject.activeSelf);
 	}
+
 	[Fact]
 	public void J16_Settings()
 	{
@@ -233,6 +237,7 @@ public class SvinjaIEkraniTests : Scena
 		foreach (string m in Dr) Tap(m + "Dugme");
 		Equal(Dr, Player.ActivityCalls.Select(c => c.Method));
 	}
+
 	[Fact]
 	public void J19_HowTo()
 	{
@@ -248,6 +253,7 @@ public class SvinjaIEkraniTests : Scena
 		Ide(3, "DugmePlay", 0);
 		True(GlavniEkran.izIgrica);
 	}
+
 	[Fact]
 	public void J20_Contact()
 	{
@@ -257,6 +263,7 @@ public class SvinjaIEkraniTests : Scena
 		Ide(2, "xDugme", 1);
 		Ide(2, null, 1);
 	}
+
 	[Fact]
 	public void J21_Rating()
 	{
@@ -273,6 +280,7 @@ public class SvinjaIEkraniTests : Scena
 			False(r.activeSelf);
 		}
 	}
+
 	[Fact]
 	public void J22_ShopAndBoughtState()
 	{
@@ -295,6 +303,7 @@ public class SvinjaIEkraniTests : Scena
 		T("Komunikacija").SendMessage("Reklame", "x");
 		Empty(Player.ActivityCalls);
 	}
+
 	[Fact]
 	public void J23_Explanation()
 	{
