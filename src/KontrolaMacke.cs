@@ -134,6 +134,7 @@ public class KontrolaMacke : MonoBehaviour {
 				PoceoStomak=true;
 				PozicijaMisPocetna=Input.mousePosition;
 				VremeSwipe=Time.realtimeSinceStartup;
+				StartCoroutine("ProveriStomak");
 			}
 			else if(rez=="Levo") // otpocne samarenje
 			{

@@ -14,4 +14,5 @@ public static class Everyplay
 	public static void SetMetadata(string key, object value) { Metadata[key] = value; }
 	public static void ShowSharingModal() { Debug.Log("Everyplay sharing modal"); }
 	public static void Show() { Debug.Log("Everyplay viewer"); }
+	internal static void Reset() { IsRecording = false; Metadata.Clear(); }
 }

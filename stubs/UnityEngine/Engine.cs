@@ -54,7 +54,7 @@ namespace UnityEngine
 		public static int width { get { return orijentacija == ScreenOrientation.Portrait ? ShortSide : LongSide; } }
 		public static int height { get { return orijentacija == ScreenOrientation.Portrait ? LongSide : ShortSide; } }
 		public static ScreenOrientation orientation { get { return orijentacija; } set { orijentacija = value; } }
-		internal static void Reset() { orijentacija = ScreenOrientation.Portrait; sleepTimeout = 0; }
+		internal static void Reset() { orijentacija = ScreenOrientation.Portrait; sleepTimeout = 0; ShortSide = 720; LongSide = 1280; }
 	}
 
 	public static class Application

@@ -47,6 +47,8 @@ namespace UnityEngine
 			Application.Reset();
 			Microphone.Reset();
 			Physics.Reset();
+			RenderSettings.ambientLight = Color.white;
+			Everyplay.Reset();
 			Social.Active = null;
 			VratiStatiku();
 			Application.persistentDataPath = dataPath ?? Directory.CreateTempSubdirectory("unity").FullName;

@@ -190,7 +190,7 @@ public class SkokMackaPauzaTests : Scena
 			m.MackaAnim = m.gameObject.AddComponent<Animator>(); m.Skaliranje = m.gameObject.AddComponent<Animation>();
 			m.Trigeri = Enumerable.Range(0, 25).Select(i => "T" + i).ToArray(); m.DuzineAnimacije = Enumerable.Repeat(0.3f, 25).ToArray();
 			m.SlushanjeObjekat = N("Slusa"); m.Spavanje = m.Truba = N("Truba");
-			Dugme("Levo", -2, 1); Dugme("NogeLevo", -1, -3);
+			Dugme("Levo", -2, 1); Dugme("NogeLevo", -1, -3); Dugme("Stomak", 1, -1);
 		});
 		Klik("NogeLevo");
 		Player.Key(KeyCode.Q);	// busy
@@ -201,7 +201,9 @@ public class SkokMackaPauzaTests : Scena
 		Player.Tilt(new Vector3(2, 0, 0)); Player.Frame(); Player.Tilt(Vector3.zero); Player.Run(1);	// shake
 		Player.Key(KeyCode.W);
 		Player.Run(2.5f);
-		Assert.Equal(new[] { "T8", "T24", "T11", "T24", "T20", "T24", "T16", "T24", "T19", "T24" }, m.MackaAnim.Triggers);
+		var st = Camera.main.WorldToScreenPoint(new Vector3(1, -1, 0));
+		Player.Press(st.x, st.y); Player.Run(0.7f); Player.Release(st.x, st.y);	// belly held: laughs, then stops
+		Assert.Equal(new[] { "T8", "T24", "T11", "T24", "T20", "T24", "T16", "T24", "T19", "T24", "T4", "T5" }, m.MackaAnim.Triggers);
 	}
 
 	[Fact]
