@@ -36,7 +36,7 @@ namespace UnityEngine
 	{
 		float pocetak = -1;
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
+		public float pitch = 1f;
 		public bool loop;
 		/// <summary>Seconds of the clip played so far.</summary>
 		public float time { get { return isPlaying ? (Time.realtimeSinceStartup - pocetak) * pitch % Math.Max(clip.length, 1e-6f) : 0f; } }
@@ -46,14 +46,14 @@ namespace UnityEngine
 		}
 		public void Play() { pocetak = Time.realtimeSinceStartup; }
 		public void Stop() { pocetak = -1; }
-		/// <summary>The sample playing now (mono mix of the clip's channels), scaled by volume.</summary>
+		/// <summary>The sample playing now (mono mix of the clip's channels).</summary>
 		internal float Uzorak(int unazad)
 		{
 			int n = (int)(time * clip.frequency) - unazad;
 			if (n < 0) return 0f;
 			float s = 0;
 			for (int c = 0; c < clip.channels; c++) s += clip.podaci[(n * clip.channels + c) % clip.podaci.Length];
-			return s / clip.channels * volume;
+			return s / clip.channels;
 		}
 	}
 

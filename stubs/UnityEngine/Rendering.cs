@@ -85,7 +85,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public int renderQueue = 2000;
 	}
 
 	public class Renderer : Component
@@ -96,7 +95,6 @@ namespace UnityEngine
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 		public Material material { get { return materijal ??= new Material(); } set { materijal = value; } }
-		public bool isVisible { get { return vidljiv == true; } }
 
 		/// <summary>A renderer's box is its object's position and scale; OnBecameInvisible when it leaves every camera.</summary>
 		internal static void ProveriVidljivost()
@@ -121,8 +119,7 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer { public Color color = Color.white; }
 	public class LineRenderer : Renderer
 	{
-		public readonly Dictionary<int, Vector3> Positions = new Dictionary<int, Vector3>();
-		public void SetPosition(int index, Vector3 position) { Positions[index] = position; }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class Font : Object { }
@@ -131,8 +128,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public Color color = Color.white;
-		public float characterSize = 1f;
 	}
 
 	public class GUIText : Behaviour
@@ -147,7 +142,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Emit(int count) { Emitted += count; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	/// <summary>Keeps the parameters and triggers it was given; no state machine runs.</summary>
@@ -181,9 +175,7 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> stanja = new Dictionary<string, AnimationState>();
 		public string Playing { get; private set; }
 		public AnimationState this[string name] { get { return stanja.TryGetValue(name, out AnimationState s) ? s : stanja[name] = new AnimationState(); } }
-		public bool isPlaying { get { return Playing != null; } }
 		public bool Play() { return Play("default"); }
 		public bool Play(string animation) { Playing = animation; return true; }
-		public void Stop() { Playing = null; }
 	}
 }
