@@ -33,12 +33,8 @@ public class SitniceTests : Scena
 		XMLParser.jezik = "Srpski";
 		Screen.ShortSide = 72;
 		Screen.LongSide = 128;
-		try
-		{
-			Player.Key(KeyCode.A);
-			Player.Key(KeyCode.S);
-		}
-		finally { Screen.ShortSide = 720; Screen.LongSide = 1280; }
+		Player.Key(KeyCode.A);
+		Player.Key(KeyCode.S);
 		string f = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
 		Assert.Matches(@"/\d+:\d\d:\d\d.*Srpski\.png$", f);
 		byte[] b = File.ReadAllBytes(f);
