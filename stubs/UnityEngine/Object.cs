@@ -24,7 +24,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> komponente = new List<Component>();
-		internal bool cuvaj, aktivan = true;
+		internal bool cuvaj, unisten, aktivan = true;
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
@@ -40,7 +40,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return aktivan; } }
 		public bool activeInHierarchy
 		{
-			get { return Player.objekti.Contains(this) && aktivan && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return !unisten && aktivan && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)

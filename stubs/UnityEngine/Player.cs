@@ -38,6 +38,7 @@ namespace UnityEngine
 		public static void Reset(string dataPath = null)
 		{
 			foreach (AssemblyName a in Assembly.GetCallingAssembly().GetReferencedAssemblies()) Assembly.Load(a);
+			foreach (GameObject go in objekti) go.unisten = true;
 			objekti.Clear(); korutine.Clear(); pozivi.Clear(); nivoi.Clear();
 			Log.Clear(); Exceptions.Clear(); ActivityCalls.Clear();
 			okvir = 0; fiksno = 0; nivoZaUcitati = null; gradim = false;
@@ -169,6 +170,7 @@ namespace UnityEngine
 					bool bio = go.activeInHierarchy;
 					if (bio && go.transform.parent == null) { go.aktivan = false; Promena(go, true); go.aktivan = true; }
 					objekti.Remove(go);
+					go.unisten = true;
 				}
 			Application.loadedLevel = nivo;
 			Application.loadedLevelName = "Level" + nivo;
