@@ -15,7 +15,11 @@ public class JumpSkyHop : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		RedoviHolder[0].SendMessage("PrviPut");
+		SrediRedove.PrethodniBroj=1;
+		foreach(GameObject red in RedoviHolder)
+		{
+			red.SendMessage("PrviPut");
+		}
 	}
 	
 	// Update is called once per frame

@@ -155,6 +155,7 @@ public class Kontrola : MonoBehaviour {
             {
                 if (!PoceoIgru && !PauzaMeni.activeInHierarchy)
                 {
+                    GameObject.Find("AchCounter").SendMessage("PovecajFlappy");
                     PoceoIgru = true;
                     Pocni();
                     KlikZvuk.Play();

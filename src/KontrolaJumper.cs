@@ -87,7 +87,7 @@ public class KontrolaJumper : MonoBehaviour {
 	}
 
 	void Start () {
-
+		GameObject.Find("AchCounter").SendMessage("PovecajJump");
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Granica = Camera.main.ScreenToWorldPoint (new Vector3 (0, 0, 0)).x;
 		Physics.gravity = new Vector3 (0,-10.5f, 0); // gravitacija je niza da sporije lagano pada	

@@ -248,6 +248,7 @@ public class KontrolaMacke : MonoBehaviour {
 			PoceoSamarLevo=false;
 			PoceoSamarSredina=false;
 			PoceoSwipe=false;
+			PoceoStomak=false;
 			rez=string.Empty;
 		}
 	}

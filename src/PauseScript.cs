@@ -9,21 +9,37 @@ public class PauseScript : MonoBehaviour
 	public bool landscape;
 	public GameObject Crno;
 
+	private bool upravoOtvoren;
+
 	// Use this for initialization
 	void Start () {
 	
+	}
+
+	void OnEnable ()
+	{
+		upravoOtvoren=true;
+	}
+
+	// Escape posle Update-a igre, i ne isti Escape koji je otvorio meni
+	void LateUpdate ()
+	{
+		if(Input.GetKeyUp(KeyCode.Escape) && !upravoOtvoren)
+		{
+			if(JesteGravitu)
+			{
+				KontrolaGravitacija.PauzaGravity=false;
+			}
+			Time.timeScale=1f;
+			HUD.SetActive(true);
+			gameObject.SetActive(false);
+		}
+		upravoOtvoren=false;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		if(Input.GetKeyUp(KeyCode.Escape))
-		{
-			Time.timeScale=1f;
-			HUD.SetActive(true);
-			gameObject.SetActive(false);
-		}
-
 		if (Input.GetMouseButtonDown(0))
 		{
 			rez = RaycastFunct(Input.mousePosition);

@@ -24,6 +24,7 @@ public class SettingsMenu : MonoBehaviour {
 
 	void ProveriGoogle()
 	{
+		GameObject.Find("GooglePlay").SendMessage("ProveriSignIn");
 	}
 
 	public void ProverioGoogle(string pom)
@@ -45,6 +46,7 @@ public class SettingsMenu : MonoBehaviour {
 	{
 
 		ProveriStanje ();
+		ProveriGoogle ();
 		int brozNovi = 0;
 		string imeLoad = PlayerPrefs.GetString ("jezik");
 		

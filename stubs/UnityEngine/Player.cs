@@ -194,6 +194,8 @@ namespace UnityEngine
 			if (gradim) return;
 			bool sada = go.activeInHierarchy;
 			if (bio == sada) return;
+			// Only the children active before the scripts ran: one they switch on has woken already.
+			Transform[] deca = go.transform.deca.Where(t => t.gameObject.activeSelf).ToArray();
 			if (sada) foreach (Component c in go.komponente.ToArray()) Probudi(c);
 			else
 				foreach (Component c in go.komponente.ToArray())
@@ -202,8 +204,7 @@ namespace UnityEngine
 						foreach (Coroutine k in korutine) if (k.vlasnik == mb) k.gotova = true;
 						if (mb.enabled && mb.probudjen) Pozovi(mb, "OnDisable", null);
 					}
-			foreach (Transform t in go.transform.deca.ToArray())
-				if (t.gameObject.activeSelf) Promena(t.gameObject, bio);
+			foreach (Transform t in deca) Promena(t.gameObject, bio);
 		}
 
 		internal static void Probudi(Component c)

@@ -130,6 +130,8 @@ public class JezikTests : Scena
 		XMLParser p = Parser("Engleski");
 		Camera hud = Kamera("Hud", false);
 		SettingsMenu s = null;
+		Player.Build(() => Napravi<GPlaySkripta>("GooglePlay"));	// started at launch
+		Player.Frame();
 		Player.Build(() =>
 		{
 			s = Napravi<SettingsMenu>("Settings");

@@ -99,6 +99,7 @@ public class MiniIgreTests : Scena
 		var k = Flappy();
 		Klik(kam, Vector3.zero);
 		False(k.Objashnjenje.activeSelf);
+		Equal(1, PlayerPrefs.GetInt("brojFlappy"));
 		Run(0.5f);
 		Klik(kam, Vector3.zero);
 		Equal(6, p.velocity.y);
@@ -320,6 +321,7 @@ public class MiniIgreTests : Scena
 		Build(() =>
 		{
 			Osnova();
+			Napravi<PauseScript>("PauzaEkran").JesteGravitu = true;	// made first: runs before the game in each frame
 			k = Napravi<KontrolaGravitacija>("Kontrola");
 			k.Karakter = Telo("Karakter", 0, 0, false).gameObject;
 			kam.gameObject.AddComponent<KameraPrati>().Karakter = k.Karakter.transform;
@@ -327,6 +329,7 @@ public class MiniIgreTests : Scena
 			Dugme("Ekran", 0, 0, 1e3f).transform.position = Vector3.forward;
 			Dugme("PauzaDugme", 0, 4, 1, kam.transform);
 			Spoji(k);
+			k.PauzaEkran.GetComponent<PauseScript>().HUD = k.HUD;
 			Ugasi(k.Karakter, k.KrajEkran, k.PauzaEkran);
 		});
 		Tap(100, 300);
@@ -365,6 +368,12 @@ public class MiniIgreTests : Scena
 		Klizni();
 		Equal(1, k.Karakter.transform.localScale.y);
 		False(k.PauzaEkran.activeSelf);
+		Key(KeyCode.Escape);
+		True(k.PauzaEkran.activeSelf);
+		Key(KeyCode.Escape);
+		True(!k.PauzaEkran.activeSelf && k.HUD.activeSelf);
+		Tap(100, 300);
+		Equal(-1, k.Karakter.transform.localScale.y);
 		Pauze(k.PauzaEkran);
 		True(RunUntil(() => k.KrajEkran.activeSelf, 12));
 		Equal("99.00", k.HighScore.text);

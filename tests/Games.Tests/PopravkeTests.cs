@@ -33,7 +33,7 @@ public class PopravkeTests : Scena
 	public void J35_SkyHop()
 	{
 		JumpSkyHop j = null; Igrac igrac = null; SrediRedove[] h = null;
-		Player.Build(() =>
+		Action scena = () =>
 		{
 			j = Napravi<JumpSkyHop>("SkyHop");
 			j.KameraTransform = Kamera().transform;
@@ -54,15 +54,24 @@ public class PopravkeTests : Scena
 				}
 				return s;
 			}).ToArray();
-		});
-		Player.Frame();
-		int zadnji = Lanac(1, h[0]);
-		for (int s = 1; s <= 17; s++)
+		};
+		Player.OnLevel(5, scena);
+		Player.Build(scena);
+		// Each seed a game, the later ones after a Restart: every row joins the one below it, from
+		// the start row (1) up through the holders and each holder moved on top.
+		for (int seme = 1; seme <= 3; seme++)
 		{
-			Player.Tap(s % 2 == 1 ? 100 : 600, 640);
-			if (s % 4 == 1 && s > 4) zadnji = Lanac(zadnji, h[(s / 4 - 1) % 3]);
+			UnityEngine.Random.Generator = new System.Random(seme);
+			Player.Frame();
+			int zadnji = Lanac(Lanac(Lanac(1, h[0]), h[1]), h[2]);
+			for (int s = 1; s <= 17; s++)
+			{
+				Player.Tap(s % 2 == 1 ? 100 : 600, 640);
+				if (s % 4 == 1 && s > 4) zadnji = Lanac(zadnji, h[(s / 4 - 1) % 3]);
+			}
+			Assert.Equal(new[] { 72f, 48f, 60f }, h.Select(x => x.transform.position.y));
+			if (seme < 3) { Application.LoadLevel(5); Player.Frame(); }
 		}
-		Assert.Equal(new[] { 72f, 48f, 60f }, h.Select(x => x.transform.position.y));
 		Assert.Equal(new[] { "Levo", "Desno", "Levo" }, j.IgracAnim.Triggers.Take(3));
 		Player.Run(5);
 		Assert.Equal(51f, j.KameraTransform.position.y, 3);
@@ -245,17 +254,26 @@ public class PopravkeTests : Scena
 		Player.Reset(Application.persistentDataPath);
 		hud = Kamera("Hud", false);
 		d = Garderoba(hud);
-		ObuciGa o = null; PodesiModelNaPocetku m = null;
+		ObuciGa o = null; PodesiModelNaPocetku m = null; GlavniEkran g = null;
 		Player.Build(() =>
 		{
-			GlavniEkran g = Napravi<GlavniEkran>("GlavniEkran");
+			g = Napravi<GlavniEkran>("GlavniEkran");
 			Transform t = g.transform;
 			g.HudCamera = hud; g.DugmiciLevo = g.DugmiciDesno = new[] { t }; g.RukaHelpDesno = t; g.removeDugme = g.gameObject;
 			g.DugmiciAnimacije = Objekti("A", 5, t);
 			g.everyDugmici = g.DropMenu = Napravi<Animation>("Drop", t).gameObject;
+			g.SobeTutorijali = Objekti("Tut", 1, t);
+			g.StandardniEkran = d.StandardniEkran; g.DressUpEkran = d.gameObject;
+			g.gameObject.SetActive(false); d.gameObject.SetActive(false);
+			d.transform.parent = t;
 			o = Napravi<ObuciGa>("Obuci"); o.Kape = Objekti("K", 4, null, false); o.Naocare = Objekti("N", 3, null, false); o.Odelo = new Material();
 			m = Napravi<PodesiModelNaPocetku>("Model"); m.Kape = Objekti("K", 4); m.Naocare = Objekti("N", 3); m.Odelo = new Material();
 		});
+		// Back from a mini-game (How-to's Play): the main screen, enabled, opens the dress-up screen
+		// under it; that open enables it once (one ad line), the next open the other line.
+		GlavniEkran.izIgrica = true;
+		Player.Log.Clear();
+		g.gameObject.SetActive(true);
 		Player.Frame();
 		foreach (dynamic x in new object[] { d, o, m })
 		{
@@ -263,6 +281,11 @@ public class PopravkeTests : Scena
 			Assert.Equal(new[] { 1 }, new[] { 0, 1, 2 }.Where(i => x.Naocare[i].activeSelf));
 			Assert.Equal("Textura1", x.Odelo.mainTexture.name);
 		}
+		d.gameObject.SetActive(false);
+		d.gameObject.SetActive(true);
+		string[] reklame = Player.Log.Where(l => l == "ReklameSaVideo" || l == "ObicneReklame").ToArray();
+		Assert.Equal(2, reklame.Distinct().Count());
+		Assert.Equal(2, reklame.Length);
 		Assert.Empty(Player.Exceptions);
 	}
 }

@@ -99,7 +99,7 @@ public class SkokMackaPauzaTests : Scena
 		KontrolaJumper k = null;
 		Player.Build(() =>
 		{
-			var c = Kamera(); Google();
+			var c = Kamera(); Google(); Napravi<AchCounter>("AchCounter");
 			k = Napravi<KontrolaJumper>("Kontrola");
 			k.ObicanSkok = k.TrampolinaSkok = k.RaketaSound = k.GameOver = k.gameObject.AddComponent<AudioSource>();
 			k.KrajEkran = N("Kraj"); k.RaketaGlavna = N("Raketa1"); k.Objashnjenje = O("Obj");
@@ -127,9 +127,11 @@ public class SkokMackaPauzaTests : Scena
 		var kar = k.Karakter.transform;
 		Promasaj(2, 4);	// starts, no pause
 		Assert.False(k.Objashnjenje.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("brojJump"));
 		Klik("PauzaDugme");
 		Assert.Equal(0f, Time.timeScale);
 		Klik("Resume");
+		for (int i = 0; i < 2; i++) { Player.Key(KeyCode.Escape); Assert.True(k.PauzaMeni.activeSelf); Klik("Resume"); }
 		Assert.True(Player.RunUntil(() => GameObject.Find("Platforma") == null, 0.6f));
 		Assert.True(Kraj(k.RaketaGlavna, 5));
 		k.SendMessage("Poginuo");
@@ -204,6 +206,11 @@ public class SkokMackaPauzaTests : Scena
 		var st = Camera.main.WorldToScreenPoint(new Vector3(1, -1, 0));
 		Player.Press(st.x, st.y); Player.Run(0.7f); Player.Release(st.x, st.y);	// belly held: laughs, then stops
 		Assert.Equal(new[] { "T8", "T24", "T11", "T24", "T20", "T24", "T16", "T24", "T19", "T24", "T4", "T5" }, m.MackaAnim.Triggers);
+		Klik("Stomak"); Player.Run(1);	// belly tap, then a slap on Levo released the wrong way: nothing
+		int n = m.MackaAnim.Triggers.Count;
+		var l = Camera.main.WorldToScreenPoint(new Vector3(-2, 1, 0));
+		Player.Press(l.x, l.y); Player.Release(l.x - 256, l.y); Player.Run(1);
+		Assert.Equal(n, m.MackaAnim.Triggers.Count);
 	}
 
 	[Fact]

@@ -204,9 +204,12 @@ public class SvinjaIEkraniTests : Scena
 	[Fact]
 	public void J16_Settings()
 	{
+		PlayerPrefs.SetString("LogovanSaGoogle", "a");	// signed in before: signs in at launch
 		Glavna(2);
 		Ide(1, "ChildSliderHolder", 1);
 		var s = T("SettingsEkranCeoiOSKupljeno").GetComponent<SettingsMenu>();
+		True(s.SignOutDugme.activeSelf && !s.SignInDugme.activeSelf);
+		Tap("GoogleSignOutDugme");
 		Player.Frames(5);
 		True(!SettingsMenu.ChildMode && s.CrvenoChild.activeSelf); Equal(-.2f, s.SliderChild.transform.localPosition.x, 3);
 		Vector3 v = P("ViolenceSliderHolder");
@@ -221,10 +224,9 @@ public class SvinjaIEkraniTests : Scena
 		True(PlayerPrefs.HasKey("ChildMode"));
 		Ide(1, "HowToDugme", 3);
 		Ide(1, "ContactDugme", 2);
+		True(s.SignInDugme.activeSelf && !s.SignOutDugme.activeSelf);
 		Ide(1, "GoogleSignInDugme", 1);
 		True(s.SignOutDugme.activeSelf && !s.SignInDugme.activeSelf);
-		Tap("GoogleSignOutDugme");
-		True(s.SignInDugme.activeSelf && !s.SignOutDugme.activeSelf);
 		Tap("PrivacyDugme");
 		True(Pozvano("PrivacyPolicy"));
 		Tap("TutorialDugme");
