@@ -78,7 +78,7 @@ namespace UnityEngine
 		static object Kopija(object o) { return o is Array a ? a.Clone() : o; }
 
 		/// <summary>Builds a scene: objects made in it wake (Awake, OnEnable) only once all are made
-		/// and their fields set, as a scene load does.</summary>
+		/// and their fields set, as a scene load does; what is awake already is left.</summary>
 		public static void Build(Action scene)
 		{
 			gradim = true;
@@ -86,7 +86,8 @@ namespace UnityEngine
 			finally { gradim = false; }
 			foreach (GameObject go in objekti.ToArray())
 				if (go.activeInHierarchy)
-					foreach (Component c in go.komponente.ToArray()) Probudi(c);
+					foreach (Component c in go.komponente.ToArray())
+						if (!(c is MonoBehaviour mb && mb.probudjen)) Probudi(c);
 		}
 
 		/// <summary>Registers the builder of a level, run when the scripts load it.</summary>

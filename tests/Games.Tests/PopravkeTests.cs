@@ -196,25 +196,27 @@ public class PopravkeTests : Scena
 	static DressUpStvarno Garderoba(Camera hud)
 	{
 		DressUpStvarno d = null;
-		Player.Build(() =>
-		{
-			ZvuciSve z = Napravi<ZvuciSve>("ZvuciSve");
-			z.Zvuci = Objekti("Zvuk", 23).Select(g => g.AddComponent<AudioSource>()).ToArray();
-			KontrolaSve ks = Napravi<KontrolaSve>("KontrolaSve");
-			ks.ObjashnjenjeEkran = (ks.Ekrani = Objekti("Ekran", 5))[0];
-			d = Napravi<DressUpStvarno>("DressUp");
-			Transform t = d.transform;
-			d.HudCamera = hud;
-			d.Efekti = Objekti("Efekat", 3, t, false);
-			d.StandardniEkran = Objekti("Standardni", 1)[0];
-			d.BeliDugmici = Objekti("Beli", 4, t); d.PlaviDugmici = Objekti("Plavi", 4, t);
-			d.Kape = Objekti("Kapa", 4, t); d.Naocare = Objekti("Naocare", 3, t); d.Odelo = new Material();
-			LineRenderer l = Napravi<LineRenderer>("Linija", t);
-			d.Tacke = new[] { t, t, t }; d.Linije = new[] { l, l, l };
-			GameObject[] b = D.Select((ime, i) => { GameObject g = Dugme(ime, Math.Min(i, 6) - 2.5f, i < 6 ? 3 : -2, 0.8f, t); g.AddComponent<Animation>(); return g; }).ToArray();
-			d.xDugme = d.DressUpDugme = b[5]; d.DugmiciSelect = b.Skip(6).ToArray();
-		});
+		Player.Build(() => d = Ormar(hud));
 		Player.Frame();
+		return d;
+	}
+	static DressUpStvarno Ormar(Camera hud)
+	{
+		ZvuciSve z = Napravi<ZvuciSve>("ZvuciSve");
+		z.Zvuci = Objekti("Zvuk", 23).Select(g => g.AddComponent<AudioSource>()).ToArray();
+		KontrolaSve ks = Napravi<KontrolaSve>("KontrolaSve");
+		ks.ObjashnjenjeEkran = (ks.Ekrani = Objekti("Ekran", 5))[0];
+		DressUpStvarno d = Napravi<DressUpStvarno>("DressUp");
+		Transform t = d.transform;
+		d.HudCamera = hud;
+		d.Efekti = Objekti("Efekat", 3, t, false);
+		d.StandardniEkran = Objekti("Standardni", 1)[0];
+		d.BeliDugmici = Objekti("Beli", 4, t); d.PlaviDugmici = Objekti("Plavi", 4, t);
+		d.Kape = Objekti("Kapa", 4, t); d.Naocare = Objekti("Naocare", 3, t); d.Odelo = new Material();
+		LineRenderer l = Napravi<LineRenderer>("Linija", t);
+		d.Tacke = new[] { t, t, t }; d.Linije = new[] { l, l, l };
+		GameObject[] b = D.Select((ime, i) => { GameObject g = Dugme(ime, Math.Min(i, 6) - 2.5f, i < 6 ? 3 : -2, 0.8f, t); g.AddComponent<Animation>(); return g; }).ToArray();
+		d.xDugme = d.DressUpDugme = b[5]; d.DugmiciSelect = b.Skip(6).ToArray();
 		return d;
 	}
 
@@ -249,31 +251,29 @@ public class PopravkeTests : Scena
 		K(0, 0); K(0, 1);
 		Player.Key(KeyCode.Escape);
 
-		// Restart: enabling restores what is worn (hat 1 saved by Escape); the main scene and others
-		// dress the pet from it.
+		// Restart, back from a mini-game (How-to's Play): level 2 loads with the main screen active,
+		// which opens the dress-up screen under it; that restores what is worn (hat 1 saved by
+		// Escape), and the main scene and others dress the pet from it. The open enables it once
+		// (one ad line), the next open the other line.
 		Player.Reset(Application.persistentDataPath);
 		hud = Kamera("Hud", false);
-		d = Garderoba(hud);
-		ObuciGa o = null; PodesiModelNaPocetku m = null; GlavniEkran g = null;
+		ObuciGa o = null; PodesiModelNaPocetku m = null;
+		GlavniEkran.izIgrica = true;
 		Player.Build(() =>
 		{
-			g = Napravi<GlavniEkran>("GlavniEkran");
+			GlavniEkran g = Napravi<GlavniEkran>("GlavniEkran");
 			Transform t = g.transform;
+			d = Ormar(hud);
 			g.HudCamera = hud; g.DugmiciLevo = g.DugmiciDesno = new[] { t }; g.RukaHelpDesno = t; g.removeDugme = g.gameObject;
 			g.DugmiciAnimacije = Objekti("A", 5, t);
 			g.everyDugmici = g.DropMenu = Napravi<Animation>("Drop", t).gameObject;
 			g.SobeTutorijali = Objekti("Tut", 1, t);
 			g.StandardniEkran = d.StandardniEkran; g.DressUpEkran = d.gameObject;
-			g.gameObject.SetActive(false); d.gameObject.SetActive(false);
+			d.gameObject.SetActive(false);
 			d.transform.parent = t;
 			o = Napravi<ObuciGa>("Obuci"); o.Kape = Objekti("K", 4, null, false); o.Naocare = Objekti("N", 3, null, false); o.Odelo = new Material();
 			m = Napravi<PodesiModelNaPocetku>("Model"); m.Kape = Objekti("K", 4); m.Naocare = Objekti("N", 3); m.Odelo = new Material();
 		});
-		// Back from a mini-game (How-to's Play): the main screen, enabled, opens the dress-up screen
-		// under it; that open enables it once (one ad line), the next open the other line.
-		GlavniEkran.izIgrica = true;
-		Player.Log.Clear();
-		g.gameObject.SetActive(true);
 		Player.Frame();
 		foreach (dynamic x in new object[] { d, o, m })
 		{
@@ -284,8 +284,7 @@ public class PopravkeTests : Scena
 		d.gameObject.SetActive(false);
 		d.gameObject.SetActive(true);
 		string[] reklame = Player.Log.Where(l => l == "ReklameSaVideo" || l == "ObicneReklame").ToArray();
-		Assert.Equal(2, reklame.Distinct().Count());
-		Assert.Equal(2, reklame.Length);
+		Assert.Equal(new[] { "ReklameSaVideo", "ObicneReklame" }, reklame);
 		Assert.Empty(Player.Exceptions);
 	}
 }
