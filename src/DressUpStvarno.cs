@@ -80,11 +80,14 @@ public class DressUpStvarno : MonoBehaviour {
 	}
 
 	private void PodesiNaPocetku(){
-		// Missing keys fall back to no hat, no glasses and outfit 0. Only the visible items change
-		// here; the static indices keep whatever values they already hold.
+		// Missing keys fall back to no hat, no glasses and outfit 0. The visible items and the
+		// static indices both take the saved values, so OnDisable saves them back unchanged.
 		int MojaKapa=PlayerPrefs.GetInt("BrojTrenutneKape", -1);
 		int MojeNaocare=PlayerPrefs.GetInt("BrojTrenutneNaocare", -1);
 		int MojeOdelo=PlayerPrefs.GetInt("BrojTrenutnoOdelo", 0);
+		BrojTrenutneKape=MojaKapa;
+		BrojTrenutneNaocare=MojeNaocare;
+		BrojTrenutnoOdelo=MojeOdelo;
 		
 		for(int i=0;i<Kape.Length;i++){
 			if(i==MojaKapa){

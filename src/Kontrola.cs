@@ -177,13 +177,13 @@ public class Kontrola : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.A))
         {
-            if (!PoceoIgru)
+            if (!PoceoIgru && !PauzaMeni.activeInHierarchy)
             {
                 GameObject.Find("AchCounter").SendMessage("PovecajFlappy");
                 PoceoIgru = true;
                 Pocni();
             }
-            else
+            else if (!Umro && !PauzaMeni.activeInHierarchy)
             {
                 NaGore();
             }

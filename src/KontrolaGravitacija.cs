@@ -162,7 +162,7 @@ public class KontrolaGravitacija : MonoBehaviour {
 						}
 				}
 				else{
-					if(!Kraj && PauzaGravity)
+					if(!Kraj && !PauzaGravity)
 						PromeniGravitaciju();
 				}
 			

@@ -42,6 +42,7 @@ public class KontrolaJumper : MonoBehaviour {
 			Karakter.GetComponent<Rigidbody> ().useGravity = false;
 			Karakter.GetComponent<Rigidbody>().velocity =new Vector3(Karakter.GetComponent<Rigidbody>().velocity.x, 15, 0);
 		}
+		CancelInvoke ("UgasiRaketu");
 		Invoke ("UgasiRaketu", 7);
 		}
 
@@ -141,6 +142,31 @@ public class KontrolaJumper : MonoBehaviour {
 				TrenutniScore.text = PomScore.ToString ("F"); // upisuje u text
 			}
 		}
+
+		Vector3 dir = Vector3.zero;
+		dir.x = -Input.acceleration.y;
+		dir.z = Input.acceleration.x;
+
+		if (dir.sqrMagnitude > 1){
+			dir.Normalize();
+		}
+			
+		float pravac = Mathf.Clamp(dir.z/6, -0.8f, 0.8f);
+
+		if (!Mrtav && poceo) {
+			Karakter.transform.Translate (pravac, 0, 0);
+		}
+		//graniceEskran
+		if (Karakter.transform.position.x < Granica) {
+			Karakter.transform.position=new Vector3(-Granica, Karakter.transform.position.y,Karakter.transform.position.z);
+		}
+		else if (Karakter.transform.position.x > -Granica) {
+			Karakter.transform.position=new Vector3(Granica, Karakter.transform.position.y,Karakter.transform.position.z);
+		}
+	}
+
+	// Ulaz se cita svaki frejm, ne u koraku fizike
+	void Update (){
 		//korisitmo kada Eskejp tastera koji na ?androidu predstavlja back // kada god je u normalnom radu a ne mrtav
 		if (Input.GetKeyUp (KeyCode.Escape) && !Mrtav) { 
 			Time.timeScale =0;
@@ -175,28 +201,6 @@ public class KontrolaJumper : MonoBehaviour {
 					}
 				}
 			}
-		}
-
-
-		Vector3 dir = Vector3.zero;
-		dir.x = -Input.acceleration.y;
-		dir.z = Input.acceleration.x;
-
-		if (dir.sqrMagnitude > 1){
-			dir.Normalize();
-		}
-			
-		float pravac = Mathf.Clamp(dir.z/6, -0.8f, 0.8f);
-
-		if (!Mrtav && poceo) {
-			Karakter.transform.Translate (pravac, 0, 0);
-		}
-		//graniceEskran
-		if (Karakter.transform.position.x < Granica) {
-			Karakter.transform.position=new Vector3(-Granica, Karakter.transform.position.y,Karakter.transform.position.z);
-		}
-		else if (Karakter.transform.position.x > -Granica) {
-			Karakter.transform.position=new Vector3(Granica, Karakter.transform.position.y,Karakter.transform.position.z);
 		}
 	}
 	void AnimateButton(GameObject btn, int Onoff)

@@ -182,12 +182,12 @@ public class KontrolaSkoka : MonoBehaviour
 
 		}
 
-		if(Input.GetKeyUp(KeyCode.A))
+		if(Input.GetKeyUp(KeyCode.A) && !PauzaEkran.activeInHierarchy && !UmroKraj)
 		{
 			PozicijaZaMajmuna.x+=1;
 			StartCoroutine("PomeranjeKorutina");
 			PomeriZadnji();
-		}else if(Input.GetKeyUp(KeyCode.S))
+		}else if(Input.GetKeyUp(KeyCode.S) && !PauzaEkran.activeInHierarchy && !UmroKraj)
 		{
 			PozicijaZaMajmuna.x+=2;
 			StartCoroutine("PomeranjeKorutina");

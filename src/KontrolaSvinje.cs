@@ -296,6 +296,7 @@ public class KontrolaSvinje : MonoBehaviour {
 		Debug.Log ("Poceo stomak");
 		PoceoStomak = true;
 		StopCoroutine ("Cekaj");
+		StopCoroutine ("ZakasniStomakGlava");
 		SvinjaAnim.SetInteger(AnimBrojkaAnimacije,11);
 		PustiLoop(7);
 	}
@@ -323,6 +324,7 @@ public class KontrolaSvinje : MonoBehaviour {
 		Debug.Log ("Poceo Glava");
 		PoceoGlavu = true;
 		StopCoroutine ("Cekaj");
+		StopCoroutine ("ZakasniStomakGlava");
 		SvinjaAnim.SetInteger(AnimBrojkaAnimacije,12);
 		PustiLoop(16);
 		

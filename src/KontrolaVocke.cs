@@ -18,7 +18,7 @@ public class KontrolaVocke : MonoBehaviour {
 	void Start () {
 	    GameObject.Find("AchCounter").SendMessage("PovecajFood");
 		Application.targetFrameRate = 300;
-	    PocetnoVreme = Time.realtimeSinceStartup;
+	    PocetnoVreme = Time.time;
         Invoke("Baci", 1);
 	}
 	
@@ -31,32 +31,32 @@ public class KontrolaVocke : MonoBehaviour {
         {
             BaciOk();
         }
-        if ((Time.realtimeSinceStartup - PocetnoVreme) < 10)
+        if ((Time.time - PocetnoVreme) < 10)
         {
             Invoke("Baci",1.5f);
             Debug.Log("Baci 1.5");
         }
-        else if ((Time.realtimeSinceStartup - PocetnoVreme) < 20)
+        else if ((Time.time - PocetnoVreme) < 20)
         {
             Invoke("Baci", 0.8f);
 			Debug.Log("Baci 0.8");
         }
-        else if ((Time.realtimeSinceStartup - PocetnoVreme) < 40)
+        else if ((Time.time - PocetnoVreme) < 40)
         {
             Invoke("Baci", 0.6f);
 			Debug.Log("Baci 0.6");
         }
-        else if ((Time.realtimeSinceStartup - PocetnoVreme) < 70)
+        else if ((Time.time - PocetnoVreme) < 70)
         {
             Invoke("Baci", 0.5f);
 			Debug.Log("Baci 0.5");
         }
-        else if ((Time.realtimeSinceStartup - PocetnoVreme) < 100)
+        else if ((Time.time - PocetnoVreme) < 100)
         {
             Invoke("Baci", 0.4f);
 			Debug.Log("Baci 0.4");
         }
-        else if ((Time.realtimeSinceStartup - PocetnoVreme) < 200)
+        else if ((Time.time - PocetnoVreme) < 200)
         {
             Invoke("Baci", 0.375f);
 			Debug.Log("Baci 0.375");

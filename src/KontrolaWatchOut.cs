@@ -214,12 +214,13 @@ public class KontrolaWatchOut : MonoBehaviour {
 
 
 	public void PocniOpet(){
+		Kraj = false;
+		Brzina = 0.06f;
 		VratiPozicije ();
 		broj = 0;
 		Brojka.text="0";
 		BrojKlikaLevo=0;
 		BrojKlikaDesno=0;
-		Kraj = false;
 	}
 
 

@@ -23,7 +23,7 @@ public class MicControlC : MonoBehaviour {
 
 	public void ProveriSlushanje()
 	{
-		uredjaj = Microphone.devices[0];
+		uredjaj = Microphone.devices.Length > 0 ? Microphone.devices[0] : null;
 		snimak = Microphone.Start(uredjaj, false, NajduzeSnimanje, Frekvencija);
 		StartCoroutine("Slushaj");
 	}

@@ -14,13 +14,16 @@ public class MicEkran : MonoBehaviour {
 	{
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
-			string ime_mic = Microphone.devices[0].ToString();
-			
-			GetComponent<AudioSource>().clip = Microphone.Start(ime_mic, true, 1, 44100);
-			
-			GetComponent<AudioSource>().Stop();
-			
-			Microphone.End(ime_mic);
+			if(Microphone.devices.Length > 0)
+			{
+				string ime_mic = Microphone.devices[0].ToString();
+				
+				GetComponent<AudioSource>().clip = Microphone.Start(ime_mic, true, 1, 44100);
+				
+				GetComponent<AudioSource>().Stop();
+				
+				Microphone.End(ime_mic);
+			}
 
 			Application.LoadLevel(2);
 		}
@@ -47,10 +50,13 @@ public class MicEkran : MonoBehaviour {
 					if(rez2 == "OKDugme")
 					{
 						Debug.Log("kliknuo ok");
-						string ime_mic = Microphone.devices[0].ToString();
-						GetComponent<AudioSource>().clip = Microphone.Start(ime_mic, true, 1, 44100);
-						GetComponent<AudioSource>().Stop();
-						Microphone.End(ime_mic);
+						if(Microphone.devices.Length > 0)
+						{
+							string ime_mic = Microphone.devices[0].ToString();
+							GetComponent<AudioSource>().clip = Microphone.Start(ime_mic, true, 1, 44100);
+							GetComponent<AudioSource>().Stop();
+							Microphone.End(ime_mic);
+						}
 
 						Application.LoadLevel(2);
 					}

@@ -108,9 +108,10 @@ namespace UnityEngine
 		internal static readonly Queue<float> ulaz = new Queue<float>();
 		internal static AudioClip klip;
 		static bool snima, petlja;
+		internal static bool nema;
 		static float pocetak;
 		static int upisano;
-		public static string[] devices { get { return new[] { "Stand-in microphone" }; } }
+		public static string[] devices { get { return nema ? new string[0] : new[] { "Stand-in microphone" }; } }
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
 			klip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
@@ -130,6 +131,6 @@ namespace UnityEngine
 				klip.podaci[upisano % klip.podaci.Length] = ulaz.Count > 0 ? ulaz.Dequeue() : 0f;
 			}
 		}
-		internal static void Reset() { ulaz.Clear(); klip = null; snima = false; }
+		internal static void Reset() { ulaz.Clear(); klip = null; snima = nema = false; }
 	}
 }

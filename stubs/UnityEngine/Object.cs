@@ -149,6 +149,7 @@ namespace UnityEngine
 		}
 		public void Invoke(string methodName, float time) { Player.Zakazi(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.Zakazi(this, methodName, time, repeatRate); }
+		public void CancelInvoke(string methodName) { Player.Otkazi(this, methodName); }
 	}
 
 	public class Transform : Component

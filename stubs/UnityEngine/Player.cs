@@ -12,7 +12,8 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const float FrameTime = 0.02f;
+		/// <summary>Seconds a frame takes; a fixed step (Time.fixedDeltaTime) runs only once that much has passed.</summary>
+		public static float FrameTime = 0.02f;
 		internal static readonly List<GameObject> objekti = new List<GameObject>();
 		internal static readonly List<Coroutine> korutine = new List<Coroutine>();
 		class Poziv { public MonoBehaviour mb; public string ime; public float kada, ponovi; }
@@ -41,7 +42,7 @@ namespace UnityEngine
 			foreach (GameObject go in objekti) go.unisten = true;
 			objekti.Clear(); korutine.Clear(); pozivi.Clear(); nivoi.Clear();
 			Log.Clear(); Exceptions.Clear(); ActivityCalls.Clear();
-			okvir = 0; fiksno = 0; nivoZaUcitati = null; gradim = false;
+			okvir = 0; fiksno = 0; FrameTime = 0.02f; nivoZaUcitati = null; gradim = false;
 			Time.Reset();
 			Input.Reset();
 			Screen.Reset();
@@ -147,6 +148,8 @@ namespace UnityEngine
 
 		/// <summary>Samples the stand-in microphone device hears next (mono, at the rate it was started with).</summary>
 		public static void MicSamples(float[] samples) { foreach (float s in samples) Microphone.ulaz.Enqueue(s); }
+		/// <summary>A device without a microphone until the next reset.</summary>
+		public static void NoMicrophone() { Microphone.nema = true; }
 
 		/// <summary>The activity's answer: UnitySendMessage(object, method, text).</summary>
 		public static void UnitySendMessage(string objectName, string method, string text)
@@ -251,6 +254,7 @@ namespace UnityEngine
 		{
 			pozivi.Add(new Poziv { mb = mb, ime = ime, kada = Time.time + posle, ponovi = ponovi });
 		}
+		internal static void Otkazi(MonoBehaviour mb, string ime) { pozivi.RemoveAll(p => p.mb == mb && p.ime == ime); }
 
 		internal static Coroutine Korutina(MonoBehaviour mb, IEnumerator e, string ime)
 		{

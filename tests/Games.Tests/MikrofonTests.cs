@@ -81,6 +81,10 @@ public class MikrofonTests : Scena
 			Assert.False(Microphone.IsRecording(null));
 			Assert.Equal(2, Application.loadedLevel);
 		}
+		Player.Reset(); Player.NoMicrophone();	// no microphone: on to the next level all the same
+		Napravi<MicEkran>("MicEkran");
+		Player.Key(KeyCode.Escape);
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -189,6 +189,9 @@ public class MiniIgreTests : Scena
 		Equal("3", u.Odbrojavanje.text);
 		False(u.ObjasnjenjeSve.activeSelf);
 		True(RunUntil(() => kv.gameObject.activeSelf, 3));
+		Key(KeyCode.Escape); Run(15);	// time paused is not played
+		kv.PauseMeni.SetActive(false); Time.timeScale = 1;
+		True(RunUntil(() => Log.Contains("Baci 1.5"), 2));
 		True(Igraj("OkVocke2"));
 		Contains("Baci 0.8", Log);
 		Equal(8, Log.Count(l => l == "promashio vocku"));
@@ -365,15 +368,15 @@ public class MiniIgreTests : Scena
 		Tap(100, 300);
 		Equal(-1, k.Karakter.transform.localScale.y);
 		Key(KeyCode.A);
-		Klizni();
-		Equal(1, k.Karakter.transform.localScale.y);
+		Klizni();	// off the pause button: a flip, no pause
+		Equal(-1, k.Karakter.transform.localScale.y);
 		False(k.PauzaEkran.activeSelf);
 		Key(KeyCode.Escape);
 		True(k.PauzaEkran.activeSelf);
 		Key(KeyCode.Escape);
 		True(!k.PauzaEkran.activeSelf && k.HUD.activeSelf);
 		Tap(100, 300);
-		Equal(-1, k.Karakter.transform.localScale.y);
+		Equal(1, k.Karakter.transform.localScale.y);
 		Pauze(k.PauzaEkran);
 		True(RunUntil(() => k.KrajEkran.activeSelf, 12));
 		Equal("99.00", k.HighScore.text);

@@ -286,5 +286,13 @@ public class PopravkeTests : Scena
 		string[] reklame = Player.Log.Where(l => l == "ReklameSaVideo" || l == "ObicneReklame").ToArray();
 		Assert.Equal(new[] { "ReklameSaVideo", "ObicneReklame" }, reklame);
 		Assert.Empty(Player.Exceptions);
+
+		// A fresh start that opens the dress-up screen before the main screen loaded what is worn,
+		// and closes it: what is worn stays saved.
+		Player.Reset(Application.persistentDataPath);
+		hud = Kamera("Hud", false);
+		d = Garderoba(hud);
+		Klik(hud, d.xDugme);
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { "BrojTrenutneKape", "BrojTrenutneNaocare", "BrojTrenutnoOdelo" }.Select(k => PlayerPrefs.GetInt(k)));
 	}
 }

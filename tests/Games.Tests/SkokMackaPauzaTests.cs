@@ -84,6 +84,9 @@ public class SkokMackaPauzaTests : Scena
 		Assert.Equal("5", k.HighscoreText.text);
 		Assert.Contains(("LEADERBOARD_ID_6", 5L), PlayGamesPlatform.Instance.Scores);
 		Assert.True(GameObject.Find("Eff").activeSelf && GameObject.Find("Eks").activeSelf);
+		k.PocniOpet();	// a new game: back in place, at the first speed
+		Player.Frame();
+		Assert.Equal(0.06f, k.Levo.position.x, 4);
 		Assert.Empty(Player.Exceptions);
 
 		Player.Reset(Application.persistentDataPath);
@@ -125,8 +128,10 @@ public class SkokMackaPauzaTests : Scena
 	{
 		var k = Jumper();
 		var kar = k.Karakter.transform;
+		Player.FrameTime = 1f / 300;	// frames shorter than the physics step
 		Promasaj(2, 4);	// starts, no pause
 		Assert.False(k.Objashnjenje.activeSelf);
+		Player.FrameTime = 0.02f;
 		Assert.Equal(1, PlayerPrefs.GetInt("brojJump"));
 		Klik("PauzaDugme");
 		Assert.Equal(0f, Time.timeScale);

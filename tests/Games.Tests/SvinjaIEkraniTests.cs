@@ -142,6 +142,10 @@ public class SvinjaIEkraniTests : Scena
 			Player.Run(1.3f);
 			True(sl.activeSelf);
 		}
+		Mis(P("Stomak"), 0); Mis(P("Stomak"), 2); Player.Run(.2f);
+		Mis(P("Stomak"), 0); Player.Run(1.2f);	// a new stroke within half a second goes on
+		True(Anim() == 11 && Z[7].isPlaying);
+		Mis(P("Stomak"), 2); Player.Run(.6f);
 		Potez(P("NogeLevo"), P("NogeDesno"));
 		True(Anim() == 0 && !Z[3].isPlaying);
 		Tap("NogeLevo"); Equal(13, Anim()); True(Z[3].isPlaying);
