@@ -57,6 +57,7 @@ public class LoadFromWeb : MonoBehaviour {
 			PodesiZaPromociju ();
 			byte[] bytes = teks.EncodeToPNG();
 			File.WriteAllBytes(Application.persistentDataPath + "/slika.png", bytes);
+			PlayerPrefs.SetString("VremeUpdateSlike", NovoVreme);
 
 		}
 		slika.Dispose ();
@@ -128,7 +129,6 @@ public class LoadFromWeb : MonoBehaviour {
 					Debug.Log("Nema update...ucitaj staru sliku");
 					NovaSlika = false;
 				} else {
-					PlayerPrefs.SetString("VremeUpdateSlike", NovoVreme);
 					if(paket == "com.torleza.funtalkinggames")
 					{
 						Debug.Log ("Nemoj da radis update jer je ista kao ova igrica...ucitaj staru sliku");
@@ -143,7 +143,6 @@ public class LoadFromWeb : MonoBehaviour {
 			}
 			else
 			{
-				PlayerPrefs.SetString("VremeUpdateSlike", NovoVreme);
 				if(paket == "com.torleza.funtalkinggames")
 				{
 					Debug.Log ("Nemoj da radis update jer je ista kao ova igrica...ucitaj staru sliku");
