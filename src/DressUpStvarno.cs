@@ -73,7 +73,7 @@ public class DressUpStvarno : MonoBehaviour {
 					Naocare[i].SetActive(false);
 				}
 			}
-		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojIzabranoOdelo)as Texture;
+		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojIzabranoOdelo);
 		BrojTrenutneKape=	BrojIzabraneKape;
 		BrojTrenutneNaocare=BrojIzabraneNaocare;
 		BrojTrenutnoOdelo=BrojIzabranoOdelo;
@@ -103,7 +103,7 @@ public class DressUpStvarno : MonoBehaviour {
 				Naocare[i].SetActive(false);
 			}
 		}
-		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+MojeOdelo)as Texture;
+		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+MojeOdelo);
 
 
 	}
@@ -247,7 +247,7 @@ public class DressUpStvarno : MonoBehaviour {
 		if(BrojTrenutnoOdelo>13){
 			BrojTrenutnoOdelo=0;
 		}
-		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojTrenutnoOdelo)as Texture;
+		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojTrenutnoOdelo);
 		
 	}
 	#endregion
@@ -261,7 +261,7 @@ public class DressUpStvarno : MonoBehaviour {
 		if(BrojTrenutnoOdelo<0){
 			BrojTrenutnoOdelo=13;
 		}
-		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojTrenutnoOdelo)as Texture;
+		Odelo.mainTexture = Resources.Load<Texture>("Odela/Textura"+BrojTrenutnoOdelo);
 		
 	}
 	#endregion
