@@ -318,11 +318,11 @@ public class KontrolaWatchOut : MonoBehaviour {
 	}
 
 	string RaycastFunct(Vector3 tach){
-		RaycastHit weapon;
+		RaycastHit hit;
 		Ray ray = Camera.main.ScreenPointToRay(tach + Vector3.forward * 4.71f);	
 		
-		if(Physics.Raycast(ray, out weapon, 30f)){
-			return weapon.transform.name;
+		if(Physics.Raycast(ray, out hit, 30f)){
+			return hit.transform.name;
 		}
 		return string.Empty;
 		
