@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: sky hop, dress-up, tutorial, colour match, wired as their scenes.
+// Sky hop, dress-up, tutorial, colour match, wired as their scenes.
 public class PopravkeTests : Scena
 {
 	static GameObject[] Objekti(string ime, int n, Transform r = null, bool aktivni = true)
